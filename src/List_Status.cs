@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class List_Status : MonoBehaviour
+{
+    
+
+    void Start()
+    {
+        
+    }
+
+}

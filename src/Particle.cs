@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Particle : MonoBehaviour
+{
+    void Start()
+    {
+        DontDestroyOnLoad(this);
+    }
+
+
+}
