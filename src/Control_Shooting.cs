@@ -16,8 +16,8 @@ public class Control_Shooting : MonoBehaviour
                         // Damage and Coin_click are copied at spawn time, so upgrades do not
                         // affect bullets already in flight.
                         GameObject bulletheat = Instantiate (Bullet, transform.position, Quaternion.identity);
-                        bulletheat.GetComponent<Bullet_Script> ().Power = Player_Script.Instance.Damage;
-                        bulletheat.GetComponent<Bullet_Script> ().Coin_CK = Player_Script.Instance.Coin_click;
+                        bulletheat.GetComponent<Bullet_Hero> ().Power = Player_Script.Instance.Damage;
+                        bulletheat.GetComponent<Bullet_Hero> ().Coin_CK = Player_Script.Instance.Coin_click;
 
                     }
                 }
@@ -26,8 +26,8 @@ public class Control_Shooting : MonoBehaviour
         // Mouse clicks fire without checking for a selected UI object.
         if (Input.GetMouseButtonDown (0)) {
             GameObject bulletheat = Instantiate (Bullet, transform.position, Quaternion.identity);
-            bulletheat.GetComponent<Bullet_Script> ().Power = Player_Script.Instance.Damage;
-            bulletheat.GetComponent<Bullet_Script> ().Coin_CK = Player_Script.Instance.Coin_click;
+            bulletheat.GetComponent<Bullet_Hero> ().Power = Player_Script.Instance.Damage;
+            bulletheat.GetComponent<Bullet_Hero> ().Coin_CK = Player_Script.Instance.Coin_click;
         }
     }
 }

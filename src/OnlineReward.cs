@@ -14,6 +14,7 @@ public class OnlineReward : MonoBehaviour
     void Start()
     {
         Instance = this;
+        Start_Time();
         if (PlayerPrefs.GetInt(MainGame.Key_Music) == 0)
         {
             AudioControl.Instance.OpenSound("Cloud_Patterns");

@@ -1,0 +1,30 @@
+// Stand-in for the Unity engine's 2D physics: a body that moves by its velocity and a box collider.
+namespace UnityEngine
+{
+    public enum ForceMode2D { Force, Impulse }
+
+    public class Rigidbody2D : Component
+    {
+        public float mass = 1;
+        public Vector2 velocity;
+
+        public void AddForce (Vector2 force, ForceMode2D mode = ForceMode2D.Force)
+        {
+            if (mode == ForceMode2D.Impulse) velocity += force * (1 / mass);
+        }
+    }
+
+    // A box of the given size around the object's position, scaled with it.
+    public class Collider2D : Behaviour
+    {
+        public Vector2 size = new Vector2 (1, 1);
+
+        public Bounds bounds {
+            get {
+                Vector3 p = transform.position, s = transform.localScale;
+                var half = new Vector3 (size.x * s.x / 2, size.y * s.y / 2, 0);
+                return new Bounds { min = p - half, max = p + half };
+            }
+        }
+    }
+}
