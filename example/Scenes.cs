@@ -43,7 +43,7 @@ public static class Scenes
         RateController rate = Add<RateController> (manager);
         rate.Stars = Stars (rate.Rate.transform);
         Add<Particle> (manager);
-        RateGameCallColtrol call = Add<RateGameCallColtrol> (manager);
+        RateGameCallColtrol call = manager.AddComponent<RateGameCallColtrol> ();
         call.hc = Prefab ("hc");
         call.vc = Prefab ("vc");
         BaseControl bases = Add<BaseControl> (manager);
@@ -112,20 +112,22 @@ public static class Scenes
     {
         Database_Script data = Add<Database_Script> (Obj ("Database_Script"));
         data.Guns = Guns;
-        MenuStore menu = Add<MenuStore> (Obj ("MenuStore"));
+        MenuStore menu = Obj ("MenuStore").AddComponent<MenuStore> ();
         GameObject[] tabs = new[] { "List_Gun", "List_Hero", "List_Item", "List_Shop", "List_Boss", "List_Status" }.Select (name => {
             GameObject tab = Obj (name);
             tab.SetActive (name == "List_Gun");
             typeof (MenuStore).GetField (name).SetValue (menu, tab);
             return tab;
         }).ToArray ();
+        Fill (menu);
 
         List_Item guns = tabs[0].AddComponent<List_Item> ();
         guns.Count_Item = Guns.Length;
         GameObject card = Prefab ("Gun_Info");
-        Gun_Info gun = Add<Gun_Info> (card);
+        Gun_Info gun = card.AddComponent<Gun_Info> ();
         gun.Gun_Sp = Guns.Select (g => new Sprite { name = g }).ToArray ();
         gun.ShortCoin = Prefab ("ShortCoin");
+        Fill (gun);
         guns.Item = card;
         Add<GripControl> (tabs[0]).rctTranform.rect = new Rect (0, 0, 900, 300);
         tabs[0].GetComponent<GripControl> ().Count_target = 3;
@@ -246,6 +248,9 @@ public static class Scenes
                 field.SetValue (component, Obj (field.Name, under, under.position.x, under.position.y).transform);
             } else if (typeof (Component).IsAssignableFrom (field.FieldType)) {
                 GameObject child = Obj (field.Name, under, under.position.x, under.position.y);
+                if (field.FieldType == typeof (Button) || typeof (Graphic).IsAssignableFrom (field.FieldType)) {
+                    child.AddComponent<RectTransform> ();
+                }
                 if (field.FieldType == typeof (Button)) {
                     child.AddComponent<Image> ();
                 }
