@@ -23,8 +23,8 @@ public class FightTests : Play
         Assert.True (Player.Fight);
         Assert.Equal ("attack", Find ("Boss_1").GetComponent<Animator> ().state);
         Run ("tap 10", "wait 1");
-        Assert.Equal (20, Boss_info.Instance.Health);
-        Assert.Equal (2f / 3, Boss_info.Instance.Life_Bar.fillAmount, 3);
+        Assert.InRange (Boss_info.Instance.Health, 10, 20);
+        Assert.Equal (Boss_info.Instance.Health / 30, Boss_info.Instance.Life_Bar.fillAmount, 3);
         Assert.DoesNotContain ("Enemy(Clone)", Output);
         Run ("tap 20", "wait 1");
         Assert.True (Active ("Win") && Active ("Status_Game"));

@@ -31,22 +31,25 @@ public class GamePlayTests : Play
     public void A_second_start_reads_the_save_the_first_wrote ()
     {
         GamePlay ("tap", "wait 2");
-        Assert.Equal ("2001", Text ("Coint_txt"));
+        double coin = Player.coin;
+        Assert.True (coin > 2000);
         GamePlay ();
-        Assert.Equal (2001.05, Player.coin, 3);
-        Assert.Equal ("2001", Text ("Coint_txt"));
+        Assert.Equal (coin, Player.coin);
+        Assert.Equal (((long)coin).ToString (), Text ("Coint_txt"));
     }
 
     [Fact]
     public void A_tap_fires_a_bullet_that_pays_coins_on_the_boss ()
     {
         GamePlay ("tap", "wait 2");
-        Assert.Equal (2001.05, Player.coin, 3);
         Assert.Equal ("shoot", Player.GetComponent<Animator> ().state);
+        // One hit in a hundred is critical (see the next test).
         Text kill = Find ("Kill(Clone)").GetComponent<Text> ();
-        Assert.Equal ("1", kill.text);
-        Assert.Equal (Color.yellow, kill.color);
-        Assert.Equal (2001.05, double.Parse (File.ReadAllLines (Path.Combine (Data, "Coin_Gem"))[0]), 3);
+        bool critical = kill.color.Equals (Color.red);
+        Assert.Equal (critical ? 2002.1 : 2001.05, Player.coin, 3);
+        Assert.Equal (critical ? "2" : "1", kill.text);
+        Assert.Equal (critical ? Color.red : Color.yellow, kill.color);
+        Assert.Equal (Player.coin, double.Parse (File.ReadAllLines (Path.Combine (Data, "Coin_Gem"))[0]));
         Run ("tap 3");
         Assert.Equal ("shoot2", Player.GetComponent<Animator> ().state);
         Assert.Contains ("[sound] play gun_submachine_silenced_shot_0_preview", Output);

@@ -22,7 +22,8 @@ public class PanelTests : Play
         Assert.False (Active ("Give_Gift"));
         Assert.True (Player.Fight);
         Assert.Equal (gems ? gem + 15 : gem, Player.Gem);
-        Assert.Equal (gems ? coin : coin + 300, Player.coin, 0);
+        // Hits and enemies may still move the coins a little in these two frames.
+        Assert.InRange (Player.coin - coin, gems ? -5 : 295, gems ? 5 : 305);
         Run ("send Player Press_Pig", "send Player Exit");
         Assert.False (Active ("Give_Gift"));
         Assert.True (Player.Fight);

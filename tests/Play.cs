@@ -23,7 +23,11 @@ public abstract class Play : IDisposable
         Console.SetOut (output);
     }
 
-    public void Dispose () => Console.SetOut (console);
+    public void Dispose ()
+    {
+        Console.SetOut (console);
+        if (Directory.Exists (Data)) Directory.Delete (Data, true);
+    }
 
     protected string Output => output.ToString ();
 

@@ -146,15 +146,11 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
         public string tag => gameObject.tag;
-        public override string name { get => gameObject.name; set => gameObject.name = value; }
         public T GetComponent<T> () => gameObject.GetComponent<T> ();
         internal virtual void Fresh () { }
     }
 
-    public class Behaviour : Component
-    {
-        public bool enabled = true;
-    }
+    public class Behaviour : Component { }
 
     public class MonoBehaviour : Behaviour
     {
@@ -253,10 +249,7 @@ namespace UnityEngine
         public Rect rect;
     }
 
-    public class ScriptableObject : Object
-    {
-        public static T CreateInstance<T> () where T : ScriptableObject, new() => new T ();
-    }
+    public class ScriptableObject : Object { }
 
     [AttributeUsage (AttributeTargets.Class)]
     public class CreateAssetMenuAttribute : Attribute { }

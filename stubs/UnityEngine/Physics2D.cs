@@ -5,12 +5,12 @@ namespace UnityEngine
 
     public class Rigidbody2D : Component
     {
-        public float mass = 1;
         public Vector2 velocity;
 
-        public void AddForce (Vector2 force, ForceMode2D mode = ForceMode2D.Force)
+        // The body's mass is 1, so an impulse adds itself to the velocity.
+        public void AddForce (Vector2 force, ForceMode2D mode)
         {
-            if (mode == ForceMode2D.Impulse) velocity += force * (1 / mass);
+            if (mode == ForceMode2D.Impulse) velocity += force;
         }
     }
 

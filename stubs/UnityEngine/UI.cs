@@ -17,19 +17,8 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool isPlaying { get; private set; }
-
-        public void Play ()
-        {
-            isPlaying = true;
-            Console.WriteLine ("[sound] play " + clip.name);
-        }
-
-        public void Stop ()
-        {
-            isPlaying = false;
-            Console.WriteLine ("[sound] stop " + clip.name);
-        }
+        public void Play () => Console.WriteLine ("[sound] play " + clip.name);
+        public void Stop () => Console.WriteLine ("[sound] stop " + clip.name);
     }
 }
 

@@ -10,7 +10,6 @@ namespace UnityEngine
         public static Vector2 operator * (Vector2 a, float d) => new Vector2 (a.x * d, a.y * d);
         public static Vector2 operator + (Vector2 a, Vector2 b) => new Vector2 (a.x + b.x, a.y + b.y);
         public static implicit operator Vector3 (Vector2 v) => new Vector3 (v.x, v.y, 0);
-        public override string ToString () => $"({x:0.##}, {y:0.##})";
     }
 
     public struct Vector3
@@ -22,7 +21,6 @@ namespace UnityEngine
         public static Vector3 operator + (Vector3 a, Vector3 b) => new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator - (Vector3 a, Vector3 b) => new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator * (Vector3 a, float d) => new Vector3 (a.x * d, a.y * d, a.z * d);
-        public static explicit operator Vector2 (Vector3 v) => new Vector2 (v.x, v.y);
         public float magnitude => MathF.Sqrt (x * x + y * y + z * z);
 
         public static Vector3 MoveTowards (Vector3 current, Vector3 target, float maxDistanceDelta)
@@ -31,8 +29,6 @@ namespace UnityEngine
             float distance = to.magnitude;
             return distance <= maxDistanceDelta || distance == 0 ? target : current + to * (maxDistanceDelta / distance);
         }
-
-        public override string ToString () => $"({x:0.##}, {y:0.##}, {z:0.##})";
     }
 
     public struct Quaternion
