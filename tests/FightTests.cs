@@ -25,7 +25,7 @@ public class FightTests : Play
         Run ("tap 10", "wait 1");
         Assert.InRange (Boss_info.Instance.Health, 10, 20);
         Assert.Equal (Boss_info.Instance.Health / 30, Boss_info.Instance.Life_Bar.fillAmount, 3);
-        Assert.DoesNotContain ("Enemy(Clone)", Output);
+        Assert.Equal (0, Count ("Enemy(Clone)"));
         Run ("tap 20", "wait 1");
         Assert.True (Active ("Win") && Active ("Status_Game"));
         Assert.False (Player.Fight);
