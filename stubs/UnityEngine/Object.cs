@@ -11,9 +11,7 @@ namespace UnityEngine
     public class Object
     {
         internal bool destroyed;
-        string objectName;
-
-        public virtual string name { get => objectName; set => objectName = value; }
+        public string name { get; set; }
 
         public static implicit operator bool (Object o) => (object)o != null && !o.destroyed;
 
