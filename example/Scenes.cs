@@ -129,8 +129,9 @@ public static class Scenes
         gun.ShortCoin = Prefab ("ShortCoin");
         Fill (gun);
         guns.Item = card;
-        Add<GripControl> (tabs[0]).rctTranform.rect = new Rect (0, 0, 900, 300);
-        tabs[0].GetComponent<GripControl> ().Count_target = 3;
+        GripControl grid = Add<GripControl> (tabs[0]);
+        grid.rctTranform.rect = new Rect (0, 0, 900, 300);
+        grid.Count_target = 3;
         Fill (guns);
 
         foreach (Item_Status.Item_Type type in System.Enum.GetValues<Item_Status.Item_Type> ()) {
