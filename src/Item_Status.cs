@@ -66,7 +66,7 @@ public class Item_Status : MonoBehaviour
                 break;
         }
         Level = PlayerPrefs.GetInt(Key);
-        if(Level < Base.LevelMax)
+        if(Level < Base.LevelMax-1)
         {
             LevelMAX.SetActive(false);
             LevelUp.SetActive(true);

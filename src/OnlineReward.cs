@@ -81,16 +81,15 @@ public class OnlineReward : MonoBehaviour
         }
         if(Application.loadedLevel == 1)
         {
+            Signal.SetActive(false);
             if (PlayerPrefs.GetInt(Game_Play_Control.Key_5M) >= 1)
             {
                 Claim5.SetActive(true);
                 Claim5_txt.text = "Claimed";
-                Signal.SetActive(false);
             }
             else if (Minute < 5)
             {
                 Claim5.SetActive(false);
-                Signal.SetActive(false);
             }
             else
             {
@@ -102,11 +101,9 @@ public class OnlineReward : MonoBehaviour
             {
                 Claim10.SetActive(true);
                 Claim10_txt.text = "Claimed";
-                Signal.SetActive(false);
             }
             else if (Minute < 10)
             {
-                Signal.SetActive(false);
                 Claim10.SetActive(false);
             }
             else
@@ -119,11 +116,9 @@ public class OnlineReward : MonoBehaviour
             {
                 Claim15.SetActive(true);
                 Claim15_txt.text = "Claimed";
-                Signal.SetActive(false);
             }
             else if (Minute < 15)
             {
-                Signal.SetActive(false);
                 Claim15.SetActive(false);
             }
             else
@@ -136,11 +131,9 @@ public class OnlineReward : MonoBehaviour
             {
                 Claim20.SetActive(true);
                 Claim20_txt.text = "Claimed";
-                Signal.SetActive(false);
             }
             else if (Minute < 20)
             {
-                Signal.SetActive(false);
                 Claim20.SetActive(false);
             }
             else
@@ -153,11 +146,9 @@ public class OnlineReward : MonoBehaviour
             {
                 Claim30.SetActive(true);
                 Claim30_txt.text = "Claimed";
-                Signal.SetActive(false);
             }
             else if (Minute < 30)
             {
-                Signal.SetActive(false);
                 Claim30.SetActive(false);
             }
             else

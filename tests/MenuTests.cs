@@ -61,6 +61,7 @@ public class MenuTests : Play
         Assert.StartsWith ("Online Times: 00:05:", Text ("OnlineTime_txt"));
         Assert.True (Active ("Claim5"));
         Assert.Equal ("Collect", Text ("Claim5_txt"));
+        Assert.True (Active ("Signal"));
         Assert.False (Active ("Claim10"));
     }
 

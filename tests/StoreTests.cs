@@ -106,6 +106,10 @@ public class StoreTests : Play
         Assert.Equal (4, PlayerPrefs.GetInt (Item_Status.Key_ItemRed));
         Assert.True (red.LevelMAX.activeSelf);
         Assert.False (red.LevelUp.activeSelf);
+        Run ("send MenuStore Exit", "send Game_Play_Control Store", "wait 0.1", "send MenuStore Item_SL");
+        red = Find ("Item_RedPotion").GetComponent<Item_Status> ();
+        Assert.True (red.LevelMAX.activeSelf);
+        Assert.False (red.LevelUp.activeSelf);
         Data_Script.coin = 10;
         Run ("send Item_Critical Up");
         Assert.Equal (10, Data_Script.coin);
