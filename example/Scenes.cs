@@ -95,7 +95,7 @@ public static class Scenes
             info.Pos_Kill = Obj ("Pos_Kill", boss.transform, 5, 3).transform;
             info.Pos_Enemy = Obj ("Pos_Enemy", boss.transform, 4, 0).transform;
             info.Pos_Shot = Obj ("Pos_Shot", boss.transform, 4, 1).transform;
-            info.Enemys = new[] { 60, 75, 90 }.Select (speed => Enemy (speed)).ToArray ();
+            info.Enemys = new[] { 2, 2.5f, 3 }.Select (speed => Enemy (speed)).ToArray ();
             info.Bullet = Bullet<Bullet_Boss> ("Bullet_Boss", "Untagged", b => b.speed = 6);
             GameObject kill = Prefab ("Kill");
             kill.AddComponent<Show_CoinKill> ();

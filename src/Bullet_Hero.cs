@@ -21,9 +21,8 @@ public class Bullet_Hero : MonoBehaviour
     {
         Follow_direc = new Vector2 (1f, Random.Range (Min, Max));
         writepath = Application.persistentDataPath + "/Coin_Gem";
-        // Integer division means the bonus only grows in whole steps: a Key_UpSpeed of 99 adds
-        // nothing, and 150 doubles Speed.
-        Speed += Speed * (PlayerPrefs.GetInt (Item_Store.Key_UpSpeed) / 100);
+        // Key_UpSpeed is a percentage: 50 adds half the speed.
+        Speed += Speed * (PlayerPrefs.GetInt (Item_Store.Key_UpSpeed) / 100f);
 
         if (Bullet == Type_Bullet.Bullet_Rota) {
             // The float range includes both ends, so Speed 5 gives -5 to 6. A negative value moves

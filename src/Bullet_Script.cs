@@ -22,8 +22,8 @@ public class Bullet_Script : MonoBehaviour
         // Each bullet drifts on a random slope between -0.17 and 0.3 units up per unit forward.
         Follow_direc = new Vector2 (1f, Random.Range (-0.17f, 0.3f));
         writepath = Application.persistentDataPath + "/Coin_Gem";
-        // Integer division: Key_UpSpeed under 100 adds no speed, and 100 to 199 doubles it.
-        Speed += Speed * (PlayerPrefs.GetInt (Item_Store.Key_UpSpeed) / 100);
+        // Key_UpSpeed is a percentage: 50 adds half the speed.
+        Speed += Speed * (PlayerPrefs.GetInt (Item_Store.Key_UpSpeed) / 100f);
         if (Bullet == Type_Bullet.Bullet_Rota) {
             Speed = Random.Range (-Speed, Speed + 1);
         }

@@ -23,8 +23,9 @@ public class Control_Shooting : MonoBehaviour
                 }
             }
         }
-        // Mouse clicks fire without checking for a selected UI object.
-        if (Input.GetMouseButtonDown (0)) {
+        // Mouse clicks fire without checking for a selected UI object. A touch also counts as a click,
+        // so a frame with touches fires through them alone.
+        if (touches.Length == 0 && Input.GetMouseButtonDown (0)) {
             GameObject bulletheat = Instantiate (Bullet, transform.position, Quaternion.identity);
             bulletheat.GetComponent<Bullet_Hero> ().Power = Player_Script.Instance.Damage;
             bulletheat.GetComponent<Bullet_Hero> ().Coin_CK = Player_Script.Instance.Coin_click;

@@ -5,6 +5,7 @@ public class Enemy_Script : MonoBehaviour
     public float Speed;
     Rigidbody2D My_Body;
     bool Move = true;
+    bool Dead;
     public float Health;
     public float Health_before;
     public Text Coin_txt;
@@ -23,7 +24,7 @@ public class Enemy_Script : MonoBehaviour
     {
         if (Move == true) {
             // The enemy moves left until it touches the player, then stands still.
-            My_Body.velocity = new Vector2 (Speed * Time.deltaTime * -1, 0);
+            My_Body.velocity = new Vector2 (Speed * -1, 0);
         } else {
             My_Body.velocity = new Vector2 (0, 0);
         }
@@ -42,7 +43,7 @@ public class Enemy_Script : MonoBehaviour
             Health = 0f;
             Destroy (target.gameObject);
             if (Health <= 0) {
-                Destroy (gameObject);
+                Update_Health ();
             }
         }
     }
@@ -66,8 +67,10 @@ public class Enemy_Script : MonoBehaviour
     public void Update_Health ()
     {
         Health_im.fillAmount = Health / Health_before;
-        if (Health <= 0) {
-            // Decrementing Count_Enemy frees a slot, so Boss_info can spawn another enemy.
+        if (Health <= 0 && !Dead) {
+            // Decrementing Count_Enemy frees a slot, so Boss_info can spawn another enemy. Only the
+            // first hit that empties the health frees it: more may land in the same frame.
+            Dead = true;
             Boss_info.Instance.Count_Enemy--;
             Destroy (gameObject);
         }

@@ -157,7 +157,7 @@ public class Game_Play_Control : MonoBehaviour
                 Application.OpenURL("https://play.google.com/store/apps/details?id=bts.dancing.line.tap.dash.music.zigzag");
                 break;
             case 4:
-                Application.OpenURL("https://play.google.com/store/apps/details?id=com.dancing.line.tap.dash.music");
+                Application.OpenURL("https://play.google.com/store/apps/details?id=com.city.bloxx.blox.stack.block.builder.higher");
                 break;
             default:
                 Application.OpenURL("https://play.google.com/store/apps/details?id=com.city.bloxx.blox.stack.block.builder.higher");
@@ -228,10 +228,10 @@ public class Game_Play_Control : MonoBehaviour
     }
     private void HandleAdResultPower(ShowResult result)
     {
+        Time.timeScale = 1;
         switch (result)
         {
             case ShowResult.Finished:
-                Time.timeScale = 1;
                 PlayerPrefs.SetInt(MainGame.Key_AdsPower, 300);
                 Player_Script.Instance.Check_GiftPower();
                 FirebaseAnalytics.LogEvent(MainGame.Ads_Power);
@@ -245,10 +245,10 @@ public class Game_Play_Control : MonoBehaviour
     }
     private void HandleAdResultSpeed(ShowResult result)
     {
+        Time.timeScale = 1;
         switch (result)
         {
             case ShowResult.Finished:
-                    Time.timeScale = 1;
                     PlayerPrefs.SetInt(MainGame.Key_AdsSpeed, 300);
                     Player_Script.Instance.Check_GiftSpeed();
                     FirebaseAnalytics.LogEvent(MainGame.Ads_Speed);
@@ -263,10 +263,10 @@ public class Game_Play_Control : MonoBehaviour
 
     private void HandleAdResultAuto(ShowResult result)
     {
+        Time.timeScale = 1;
         switch (result)
         {
             case ShowResult.Finished:
-                Time.timeScale = 1;
                 PlayerPrefs.SetInt(MainGame.Key_AdsAuto, 300);
                 Player_Script.Instance.Check_GiftAuto();
                 FirebaseAnalytics.LogEvent(MainGame.Ads_AUTO);
@@ -334,7 +334,7 @@ public class Game_Play_Control : MonoBehaviour
             AudioControl.Instance.OpenSound("ui_button_simple_click_07");
         }
      
-        if (PlayerPrefs.GetInt(Key_5M) <= 0 && OnlineReward.Instance.Minute >= 5)
+        if (PlayerPrefs.GetInt(Key_5M) <= 0 && (OnlineReward.Instance.Hours > 0 || OnlineReward.Instance.Minute >= 5))
         {
             Finish_5M.SetActive(true);
             PlayerPrefs.SetInt(Key_5M, 1);
@@ -353,7 +353,7 @@ public class Game_Play_Control : MonoBehaviour
             AudioControl.Instance.OpenSound("ui_button_simple_click_07");
         }
      
-        if (PlayerPrefs.GetInt(Key_10M) <= 0 && OnlineReward.Instance.Minute >= 10)
+        if (PlayerPrefs.GetInt(Key_10M) <= 0 && (OnlineReward.Instance.Hours > 0 || OnlineReward.Instance.Minute >= 10))
         {
             Finish_10M.SetActive(true);
             PlayerPrefs.SetInt(Key_10M, 1);
@@ -372,7 +372,7 @@ public class Game_Play_Control : MonoBehaviour
             AudioControl.Instance.OpenSound("ui_button_simple_click_07");
         }
        
-        if (PlayerPrefs.GetInt(Key_15M) <= 0 && OnlineReward.Instance.Minute >= 15)
+        if (PlayerPrefs.GetInt(Key_15M) <= 0 && (OnlineReward.Instance.Hours > 0 || OnlineReward.Instance.Minute >= 15))
         {
             Finish_15M.SetActive(true);
             PlayerPrefs.SetInt(Key_15M, 1);
@@ -391,7 +391,7 @@ public class Game_Play_Control : MonoBehaviour
             AudioControl.Instance.OpenSound("ui_button_simple_click_07");
         }
  
-        if (PlayerPrefs.GetInt(Key_20M) <= 0 && OnlineReward.Instance.Minute >= 20)
+        if (PlayerPrefs.GetInt(Key_20M) <= 0 && (OnlineReward.Instance.Hours > 0 || OnlineReward.Instance.Minute >= 20))
         {
             Finish_20M.SetActive(true);
             PlayerPrefs.SetInt(Key_20M, 1);
@@ -410,7 +410,7 @@ public class Game_Play_Control : MonoBehaviour
             AudioControl.Instance.OpenSound("ui_button_simple_click_07");
         }
       
-        if (PlayerPrefs.GetInt(Key_30M) <= 0 && OnlineReward.Instance.Minute >= 30)
+        if (PlayerPrefs.GetInt(Key_30M) <= 0 && (OnlineReward.Instance.Hours > 0 || OnlineReward.Instance.Minute >= 30))
         {
             Finish_30M.SetActive(true);
             PlayerPrefs.SetInt(Key_30M, 1);
@@ -470,12 +470,12 @@ public class Game_Play_Control : MonoBehaviour
 
     private void HandleAdResultGem(ShowResult result)
     {
+        Time.timeScale = 1;
+        Player_Script.Instance.Fight = true;
         switch (result)
         {
             case ShowResult.Finished:
                 Player_Script.Instance.Update_Coin(Player_Script.Instance.Readpath, 0, Gem);
-                Time.timeScale = 1;
-                Player_Script.Instance.Fight = true;
                 FirebaseAnalytics.LogEvent(MainGame.Ads_Ruby);
                 FirebaseAnalytics.LogEvent(MainGame.Ads_Total);
                 break;

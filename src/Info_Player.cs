@@ -20,8 +20,8 @@ public class Info_Player : MonoBehaviour
 
     public void Update_info ()
     {
-        double Damage = System.Double.Parse (PlayerPrefs.GetString (Database_Script.Key_Damage)) * (1 + (PlayerPrefs.GetInt (Item_Store.Key_UpCritical) / 100));
-        double Coin_click = System.Double.Parse (PlayerPrefs.GetString (Database_Script.Key_CoinCK)) * (1 + (PlayerPrefs.GetInt (Item_Status.Key_ItemCoinUp) + 1) * BaseControl.Instance.Coin_Base.ScaleValue / 100 + PlayerPrefs.GetInt (Item_Store.Key_Upcoin) / 100 + PlayerPrefs.GetInt (Item_Store.Key_UpCritical) / 100);
+        double Damage = System.Double.Parse (PlayerPrefs.GetString (Database_Script.Key_Damage)) * (1 + (PlayerPrefs.GetInt (Item_Store.Key_UpCritical) / 100f));
+        double Coin_click = System.Double.Parse (PlayerPrefs.GetString (Database_Script.Key_CoinCK)) * (1 + (PlayerPrefs.GetInt (Item_Status.Key_ItemCoinUp) + 1) * BaseControl.Instance.Coin_Base.ScaleValue / 100 + PlayerPrefs.GetInt (Item_Store.Key_Upcoin) / 100f + PlayerPrefs.GetInt (Item_Store.Key_UpCritical) / 100f);
         Power_txt.text = "Attack Power: " + Damage.ToString ("0.##");
         Coin_txt.text = "Coin per hit: " + Coin_click.ToString ("0.##");
     }

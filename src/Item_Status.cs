@@ -74,6 +74,7 @@ public class Item_Status : MonoBehaviour
         else
         {
             LevelMAX.SetActive(true);
+            Price_txt.gameObject.SetActive(false);
             LevelUp.SetActive(false);
         }
         Name_txt.text = Base.Name;

@@ -87,7 +87,7 @@ public class OnlineReward : MonoBehaviour
                 Claim5.SetActive(true);
                 Claim5_txt.text = "Claimed";
             }
-            else if (Minute < 5)
+            else if (Hours == 0 && Minute < 5)
             {
                 Claim5.SetActive(false);
             }
@@ -102,7 +102,7 @@ public class OnlineReward : MonoBehaviour
                 Claim10.SetActive(true);
                 Claim10_txt.text = "Claimed";
             }
-            else if (Minute < 10)
+            else if (Hours == 0 && Minute < 10)
             {
                 Claim10.SetActive(false);
             }
@@ -117,7 +117,7 @@ public class OnlineReward : MonoBehaviour
                 Claim15.SetActive(true);
                 Claim15_txt.text = "Claimed";
             }
-            else if (Minute < 15)
+            else if (Hours == 0 && Minute < 15)
             {
                 Claim15.SetActive(false);
             }
@@ -132,7 +132,7 @@ public class OnlineReward : MonoBehaviour
                 Claim20.SetActive(true);
                 Claim20_txt.text = "Claimed";
             }
-            else if (Minute < 20)
+            else if (Hours == 0 && Minute < 20)
             {
                 Claim20.SetActive(false);
             }
@@ -147,7 +147,7 @@ public class OnlineReward : MonoBehaviour
                 Claim30.SetActive(true);
                 Claim30_txt.text = "Claimed";
             }
-            else if (Minute < 30)
+            else if (Hours == 0 && Minute < 30)
             {
                 Claim30.SetActive(false);
             }

@@ -46,6 +46,7 @@ public class Player_Script : MonoBehaviour
     public GameObject Effect_coin;
     int index = 0;
     bool isPaused;
+    bool Power_Counting, Speed_Counting, Auto_Counting;
     public Animator Effect_shoot;
     private void Awake()
     {
@@ -122,8 +123,8 @@ public class Player_Script : MonoBehaviour
         Gem_txt.text = ((long)Gem).ToString();
         // Coins per hit are the stored base times one plus the upgrade bonuses. ItemCoinUp level 0
         // already counts as one step of ScaleValue.
-        Coin_click = (System.Double.Parse(PlayerPrefs.GetString(Database_Script.Key_CoinCK)) * (1 + (PlayerPrefs.GetInt(Item_Status.Key_ItemCoinUp) + 1) * BaseControl.Instance.Coin_Base.ScaleValue / 100 + PlayerPrefs.GetInt(Item_Store.Key_Upcoin)/ 100 + PlayerPrefs.GetInt(Item_Store.Key_UpCritical) / 100)) ;
-        Damage = System.Double.Parse(PlayerPrefs.GetString(Database_Script.Key_Damage)) * (1+ (PlayerPrefs.GetInt(Item_Store.Key_UpCritical) / 100));
+        Coin_click = (System.Double.Parse(PlayerPrefs.GetString(Database_Script.Key_CoinCK)) * (1 + (PlayerPrefs.GetInt(Item_Status.Key_ItemCoinUp) + 1) * BaseControl.Instance.Coin_Base.ScaleValue / 100 + PlayerPrefs.GetInt(Item_Store.Key_Upcoin) / 100f + PlayerPrefs.GetInt(Item_Store.Key_UpCritical) / 100f)) ;
+        Damage = System.Double.Parse(PlayerPrefs.GetString(Database_Script.Key_Damage)) * (1+ (PlayerPrefs.GetInt(Item_Store.Key_UpCritical) / 100f));
         // Each auto-fire level shortens the interval by ScaleValue, and level 0 already counts
         // once.
         Time_Shoot -= (PlayerPrefs.GetInt(Item_Status.Key_ItemAutoFire) + 1) * BaseControl.Instance.AutoFire_Bases.ScaleValue;
@@ -331,7 +332,10 @@ public class Player_Script : MonoBehaviour
         {
             // The auto boost sets a flat 0.15 s interval regardless of upgrades.
             Time_Shoot = 0.15f;
-            StartCoroutine(Use_Auto());                    
+            if (!Auto_Counting)
+            {
+                StartCoroutine(Use_Auto());
+            }
         }    
     }    
     public void Check_GiftSpeed()
@@ -346,7 +350,10 @@ public class Player_Script : MonoBehaviour
             // base rather than an already doubled speed.
             Speed_Bullet = Bullet[PlayerPrefs.GetInt(Database_Script.Key_Gun)].GetComponent<Bullet_Script>().Speed;
             Speed_Bullet = Speed_Bullet * 2;
-            StartCoroutine(Use_Speed());
+            if (!Speed_Counting)
+            {
+                StartCoroutine(Use_Speed());
+            }
         }    
     }
     public void Check_GiftPower()
@@ -359,13 +366,18 @@ public class Player_Script : MonoBehaviour
         {
             // Damage and coins are rebuilt from stored values and then doubled, so boosts never
             // compound.
-            Damage = System.Double.Parse(PlayerPrefs.GetString(Database_Script.Key_Damage)) * (1 + (PlayerPrefs.GetInt(Item_Store.Key_UpCritical) / 100)) * 2;
-            Coin_click = (System.Double.Parse(PlayerPrefs.GetString(Database_Script.Key_CoinCK)) * (1 + (PlayerPrefs.GetInt(Item_Status.Key_ItemCoinUp) + 1) * BaseControl.Instance.Coin_Base.ScaleValue / 100 + PlayerPrefs.GetInt(Item_Store.Key_Upcoin) / 100 + PlayerPrefs.GetInt(Item_Store.Key_UpCritical) / 100) ) * 2 ;
-            StartCoroutine(Use_Power());
+            Damage = System.Double.Parse(PlayerPrefs.GetString(Database_Script.Key_Damage)) * (1 + (PlayerPrefs.GetInt(Item_Store.Key_UpCritical) / 100f)) * 2;
+            Coin_click = (System.Double.Parse(PlayerPrefs.GetString(Database_Script.Key_CoinCK)) * (1 + (PlayerPrefs.GetInt(Item_Status.Key_ItemCoinUp) + 1) * BaseControl.Instance.Coin_Base.ScaleValue / 100 + PlayerPrefs.GetInt(Item_Store.Key_Upcoin) / 100f + PlayerPrefs.GetInt(Item_Store.Key_UpCritical) / 100f) ) * 2 ;
+            if (!Power_Counting)
+            {
+                StartCoroutine(Use_Power());
+            }
         }    
     }    
     IEnumerator Use_Power()
     {
+        // One countdown at a time: a second Check_GiftPower while it runs starts no other.
+        Power_Counting = true;
         // The Ads keys count the remaining boost seconds. While time is paused the count is not
         // reduced, but the one-second realtime wait still runs, so the boost freezes.
         if (Time.timeScale > 0)
@@ -377,13 +389,14 @@ public class Player_Script : MonoBehaviour
             // At zero the unboosted values are restored.
             if (PlayerPrefs.GetInt(MainGame.Key_AdsPower) <= 0)
             {
-                Damage = System.Double.Parse(PlayerPrefs.GetString(Database_Script.Key_Damage)) * (1 + (PlayerPrefs.GetInt(Item_Store.Key_UpCritical) / 100));
-                Coin_click = (System.Double.Parse(PlayerPrefs.GetString(Database_Script.Key_CoinCK)) * (1 + (PlayerPrefs.GetInt(Item_Status.Key_ItemCoinUp) + 1) * BaseControl.Instance.Coin_Base.ScaleValue / 100 + PlayerPrefs.GetInt(Item_Store.Key_Upcoin) / 100 + PlayerPrefs.GetInt(Item_Store.Key_UpCritical) / 100));
+                Damage = System.Double.Parse(PlayerPrefs.GetString(Database_Script.Key_Damage)) * (1 + (PlayerPrefs.GetInt(Item_Store.Key_UpCritical) / 100f));
+                Coin_click = (System.Double.Parse(PlayerPrefs.GetString(Database_Script.Key_CoinCK)) * (1 + (PlayerPrefs.GetInt(Item_Status.Key_ItemCoinUp) + 1) * BaseControl.Instance.Coin_Base.ScaleValue / 100 + PlayerPrefs.GetInt(Item_Store.Key_Upcoin) / 100f + PlayerPrefs.GetInt(Item_Store.Key_UpCritical) / 100f));
                 X2Power_txt.color = Color.white;
                 X2Power_txt.text = "0";
             }    
         }    
         yield return new WaitForSecondsRealtime(1);
+        Power_Counting = false;
         if (PlayerPrefs.GetInt(MainGame.Key_AdsPower) > 0)
         {
             StartCoroutine(Use_Power());
@@ -392,6 +405,7 @@ public class Player_Script : MonoBehaviour
     }    
     IEnumerator Use_Speed()
     {
+        Speed_Counting = true;
         if (Time.timeScale > 0)
         {
             PlayerPrefs.SetInt(MainGame.Key_AdsSpeed, PlayerPrefs.GetInt(MainGame.Key_AdsSpeed) - 1);
@@ -406,6 +420,7 @@ public class Player_Script : MonoBehaviour
             }
         }    
         yield return new WaitForSecondsRealtime(1);
+        Speed_Counting = false;
         if (PlayerPrefs.GetInt(MainGame.Key_AdsSpeed) > 0)
         {
             StartCoroutine(Use_Speed());
@@ -413,6 +428,7 @@ public class Player_Script : MonoBehaviour
     }    
     IEnumerator Use_Auto()
     {
+        Auto_Counting = true;
         if (Time.timeScale > 0)
         {
             PlayerPrefs.SetInt(MainGame.Key_AdsAuto, PlayerPrefs.GetInt(MainGame.Key_AdsAuto) - 1);
@@ -429,6 +445,7 @@ public class Player_Script : MonoBehaviour
             }
         }    
         yield return new WaitForSecondsRealtime(1);
+        Auto_Counting = false;
         if (PlayerPrefs.GetInt(MainGame.Key_AdsAuto) > 0)
         {
             StartCoroutine(Use_Auto());

@@ -93,11 +93,15 @@ public class FightTests : Play
     [Fact]
     public void Losing_goes_back_to_coin_mode_with_side_enemies ()
     {
-        Fight ("wait 4.2");
+        PlayerPrefs.SetInt (Game_Play_Control.Key_Star, 5);
+        GamePlay ("send Game_Play_Control x2_Power", "send Game_Play_Control Store", "send MenuStore Boss_SL", "send Boss_1 Fighting", "wait 4.2");
         for (int i = 0; i < 6; i++) {
             Run ("send Boss_1 Shoot", "wait 2");
         }
+        int boost = PlayerPrefs.GetInt (MainGame.Key_AdsPower);
         Run ("send Lose Lose_Game", "wait 4.2");
+        // The power boost running since the fight began goes on counting one a second.
+        Assert.InRange (boost - PlayerPrefs.GetInt (MainGame.Key_AdsPower), 4, 5);
         Assert.Equal (0, PlayerPrefs.GetInt (Game_Play_Control.Key_Mode));
         Assert.True (Active ("Boss_1"));
         Assert.False (Active ("Lose") || Active ("Health_Ui"));
@@ -138,5 +142,11 @@ public class FightTests : Play
         Run ("send Game_Play_Control x2_Power");
         Assert.Contains ("[analytics] Ads Power Fail\n[analytics] Total Ads Fail", Output.Replace ("\r", ""));
         Assert.Equal (1, Player.Damage);
+        Assert.Equal (1, Time.timeScale);
+        Advertisement.Result = ShowResult.Skipped;
+        Run ("send Game_Play_Control x2_Speed");
+        Assert.Equal (1, Time.timeScale);
+        Run ("send Game_Play_Control x2_Auto");
+        Assert.Equal (1, Time.timeScale);
     }
 }

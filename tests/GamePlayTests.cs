@@ -12,6 +12,9 @@ public class GamePlayTests : Play
     public void First_start_seeds_the_save_and_shows_the_player ()
     {
         PlayerPrefs.SetInt (Hero_Card.Key_HeroGoku, 1);
+        PlayerPrefs.SetInt (Item_Store.Key_Upcoin, 50);
+        PlayerPrefs.SetInt (Item_Store.Key_UpCritical, 50);
+        PlayerPrefs.SetInt (Item_Store.Key_UpSpeed, 50);
         GamePlay ();
         Assert.Equal (1, PlayerPrefs.GetInt (Database_Script.Key_Level));
         Assert.Equal ("1", PlayerPrefs.GetString (Database_Script.Key_CoinCK));
@@ -25,6 +28,11 @@ public class GamePlayTests : Play
         Assert.True (Active ("Goku"));
         Assert.False (Active ("Iron"));
         Assert.Equal ("gun_1", Player.skeAnim.skeletonDataAsset.GetSkeletonData (true).FindSlot ("gun").attachmentName);
+        // Store upgrades below 100 % still count.
+        Assert.Equal (2.05, Player.Coin_click, 3);
+        Assert.Equal (1.5, Player.Damage, 3);
+        Run ("tap", "wait 0.1");
+        Assert.Equal (15, Find ("Bullet_1(Clone)").GetComponent<Bullet_Script> ().Speed);
     }
 
     [Fact]
@@ -95,12 +103,30 @@ public class GamePlayTests : Play
         Assert.Equal (0, Count ("Bullet_1(Clone)"));
         Run ("wait 2");
         Assert.Equal (2001.05, Player.coin, 3);
+        // A tap also counts as a click, and fires once.
+        Run ("tap");
+        Assert.Equal (1, Count ("Bullet_Luffy(Clone)"));
     }
 
     [Fact]
     public void Enemies_come_up_to_the_limit_and_take_coins_at_the_player ()
     {
-        GamePlay ("wait 12");
+        GamePlay ();
+        GameObject first;
+        while (!(first = Find ("Enemy(Clone)"))) {
+            Run ("wait 0.1");
+        }
+        // At any frame rate an enemy walks Speed units a second.
+        Host.FrameTime = 1f / 60;
+        try {
+            Run ("wait 0.1");
+            float x = first.transform.position.x;
+            Run ("wait 1");
+            Assert.Equal (-first.GetComponent<Enemy_Script> ().Speed, first.transform.position.x - x, 3);
+        } finally {
+            Host.FrameTime = 1f / 30;
+        }
+        Run ("wait 10");
         Boss_info boss = Boss_info.Instance;
         var enemies = Host.Objects ().Where (o => o.name == "Enemy(Clone)").ToList ();
         Assert.InRange (enemies.Count, 1, boss.Limit_Enemy);
@@ -118,9 +144,9 @@ public class GamePlayTests : Play
         Run ("tap", "wait 0.2");
         Assert.Equal (health - 1, script.Health);
         Assert.Equal ((health - 1) / 3, script.Health_im.fillAmount, 3);
-        while (enemy) {
-            Run ("tap", "wait 0.2");
-        }
+        // Three bullets that hit at once free the slot once.
+        Run ("tap 3", "wait 0.2");
+        Assert.False (enemy);
         Assert.Equal (Count ("Enemy(Clone)"), Boss_info.Instance.Count_Enemy);
     }
 
@@ -132,6 +158,16 @@ public class GamePlayTests : Play
         GameObject enemy = EnemyInFront ();
         Run ("tap", "wait 0.2");
         Assert.False (enemy);
+        Assert.Equal (Count ("Enemy(Clone)"), Boss_info.Instance.Count_Enemy);
+        // A bullet fired before the enemy came frees its slot too.
+        GamePlay ("tap");
+        GameObject bullet = Find ("Bullet_5(Clone)");
+        bullet.transform.position = new Vector3 (-50, 1, 0);
+        enemy = EnemyInFront ();
+        enemy.transform.position = bullet.transform.position + new Vector3 (1, 0, 0);
+        Run ("wait 0.2");
+        Assert.False (enemy);
+        Assert.Equal (Count ("Enemy(Clone)"), Boss_info.Instance.Count_Enemy);
     }
 
     // Waits for a side enemy and puts it just in front of the gun.

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Advertisements;
 using Xunit;
 
 public class PanelTests : Play
@@ -45,11 +46,16 @@ public class PanelTests : Play
         Assert.Contains ("[analytics] OnlineTime 5 minute", Output);
         Run ("send Game_Play_Control Claim10", "send Game_Play_Control x2reward", "send Game_Play_Control x2reward");
         Assert.Equal (120, Player.Gem);
+        // After an hour the reached claims still show and pay.
+        Run ("wait 3300", "send Game_Play_Control Claim15");
+        Assert.Equal (140, Player.Gem);
+        Assert.Equal ("Collect", Text ("Claim20_txt"));
+        Assert.True (Active ("Claim20"));
         Run ("send Game_Play_Control ExitOnline_Reward Panel_Reward");
         Assert.False (Active ("Panel_Reward"));
         Assert.True (Player.Fight);
         GamePlay ("send Game_Play_Control Online_Reward Panel_Reward", "wait 300", "send Game_Play_Control Claim5");
-        Assert.Equal (120, Player.Gem);
+        Assert.Equal (140, Player.Gem);
         Assert.True (Active ("Finish_5M"));
     }
 
@@ -61,6 +67,11 @@ public class PanelTests : Play
         Assert.Equal (1, Time.timeScale);
         Assert.True (Player.Fight);
         Assert.Contains ("[analytics] Ads Free Ruby", Output);
+        Advertisement.Result = ShowResult.Failed;
+        Run ("send Game_Play_Control FreeGem");
+        Assert.Equal (120, Player.Gem);
+        Assert.Equal (1, Time.timeScale);
+        Assert.True (Player.Fight);
     }
 
     [Fact]

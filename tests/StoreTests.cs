@@ -109,7 +109,7 @@ public class StoreTests : Play
         Run ("send MenuStore Exit", "send Game_Play_Control Store", "wait 0.1", "send MenuStore Item_SL");
         red = Find ("Item_RedPotion").GetComponent<Item_Status> ();
         Assert.True (red.LevelMAX.activeSelf);
-        Assert.False (red.LevelUp.activeSelf);
+        Assert.False (red.LevelUp.activeSelf || red.Price_txt.gameObject.activeSelf);
         Data_Script.coin = 10;
         Run ("send Item_Critical Up");
         Assert.Equal (10, Data_Script.coin);

@@ -22,10 +22,12 @@ namespace UnityEngine
         public static bool GetMouseButtonDown (int button) => button == 0 && mouseDown;
         public static bool GetKey (KeyCode key) => key != KeyCode.None && held == key;
 
-        // These hold for the next frame only.
+        // These hold for the next frame only. As in Unity, where mouse simulation with touches is on
+        // by default, a tap also counts as a mouse click.
         public static void Tap (int count)
         {
             for (int i = 0; i < count; i++) taps.Add (new Touch { phase = TouchPhase.Began });
+            mouseDown |= count > 0;
         }
         public static void Click () => mouseDown = true;
         public static void Hold (KeyCode key) => held = key;
