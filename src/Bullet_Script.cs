@@ -53,7 +53,7 @@ public class Bullet_Script : MonoBehaviour
                     // A critical hit doubles the coins but not the gems.
                     Player_Script.Instance.Update_Coin (writepath, Coin_CK * 2, Gem);
                     Boss_info.Instance.Show_Kill (Coin_CK * 2, Color.red);
-                    GameObject critical = Instantiate (Critical, new Vector3 (transform.GetComponent<Collider2D> ().bounds.max.x, transform.GetComponent<Collider2D> ().bounds.max.y, 0), Quaternion.Euler (0, 0, Random.Range (-10, 10)));
+                    Instantiate (Critical, new Vector3 (transform.GetComponent<Collider2D> ().bounds.max.x, transform.GetComponent<Collider2D> ().bounds.max.y, 0), Quaternion.Euler (0, 0, Random.Range (-10, 10)));
                 } else {
                     if (PlayerPrefs.GetInt (MainGame.Key_Sound) == 0) {
                         AudioControl.Instance.OpenSound ("bullet_impact_mud_08");
@@ -69,7 +69,7 @@ public class Bullet_Script : MonoBehaviour
                         AudioControl.Instance.OpenSound ("bullet_impact_mud_04");
                     }
                     Boss_info.Instance.Update_Health (Power * 2);
-                    GameObject critical = Instantiate (Critical, new Vector3 (transform.GetComponent<Collider2D> ().bounds.max.x, transform.GetComponent<Collider2D> ().bounds.max.y, 0), Quaternion.Euler (0, 0, Random.Range (-10, 10)));
+                    Instantiate (Critical, new Vector3 (transform.GetComponent<Collider2D> ().bounds.max.x, transform.GetComponent<Collider2D> ().bounds.max.y, 0), Quaternion.Euler (0, 0, Random.Range (-10, 10)));
                 } else {
                     if (PlayerPrefs.GetInt (MainGame.Key_Sound) == 0) {
                         AudioControl.Instance.OpenSound ("bullet_impact_mud_08");

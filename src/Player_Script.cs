@@ -131,7 +131,7 @@ public class Player_Script : MonoBehaviour
 
         // The gun index picks both the skeleton attachment and the bullet prefab, so Name_Guns and
         // Bullet must line up.
-        skeAnim.skeletonDataAsset.GetSkeletonData(true).FindSlot("gun").attachmentName = Name_Guns[PlayerPrefs.GetInt(Database_Script.Key_Gun)]; ;
+        skeAnim.skeletonDataAsset.GetSkeletonData(true).FindSlot("gun").attachmentName = Name_Guns[PlayerPrefs.GetInt(Database_Script.Key_Gun)];
         skeAnim.Initialize(true);
 
         // Max health is ten per level. Update_Health and Reset use the same base.
