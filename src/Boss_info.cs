@@ -51,10 +51,10 @@ public class Boss_info : MonoBehaviour
     }
     public void Show_Kill (double Count_Kill, Color color)
     {
-        GameObject bulletheat = Instantiate (Kill.gameObject, Pos_Kill);
+        GameObject kill_label = Instantiate (Kill.gameObject, Pos_Kill);
         // The cast truncates, so 12.9 coins shows as "12".
-        bulletheat.GetComponent<Text> ().text = ((long)Count_Kill).ToString ();
-        bulletheat.GetComponent<Text> ().color = color;
+        kill_label.GetComponent<Text> ().text = ((long)Count_Kill).ToString ();
+        kill_label.GetComponent<Text> ().color = color;
     }
     IEnumerator Instan_enemy ()
     {

@@ -49,10 +49,10 @@ public class Enemy_Script : MonoBehaviour
     }
     void attack_Player ()
     {
-        Text bulletheat = Instantiate (Coin_txt, Player_Script.Instance.Pos);
+        Text lost_label = Instantiate (Coin_txt, Player_Script.Instance.Pos);
         // The label shows the whole number of coins the player loses on each hit.
-        bulletheat.text = "-" + (long)Player_Script.Instance.Coin_click;
-        bulletheat.color = Color.red;
+        lost_label.text = "-" + (long)Player_Script.Instance.Coin_click;
+        lost_label.color = Color.red;
 
         Player_Script.Instance.Update_Coin (writepath, -Player_Script.Instance.Coin_click, 0);
         if (Player_Script.Instance.coin > 0) {
